@@ -1,8 +1,6 @@
 using ElleLia.Core.Architecture.Data;
-using ElleLia.Core.Utility;
 using ElleLia.VF.Technology.Logic;
 using Sirenix.OdinInspector;
-using Sirenix.Utilities;
 using UnityEngine.Localization;
 
 namespace ElleLia.VF.Technology.Data

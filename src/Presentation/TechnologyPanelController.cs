@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using ElleLia.Core.Audio.Data;
 using ElleLia.VF.Rune.Logic;
 using ElleLia.VF.Technology.Logic;
 using ElleLia.VF.UI.Presentation;
