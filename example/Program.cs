@@ -1,7 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
-using ElleLia.Core.Architecture.Data;
+using ElleLia.VF.Technology.Data;
 using ElleLia.Core.Quests.Logic;
 using ElleLia.Core.UI.Logic;
 using ElleLia.VF.Achievements.Logic;
@@ -103,7 +103,8 @@ namespace Example
             }
 
             Step("A reference to an unknown technology");
-            Console.WriteLine($"  Found: {game.Technologies.GetTechnology(Guid.NewGuid())?.Data.Name ?? "nothing"}");
+            var unknown = Data<TechnologyReference>(("_technologyGuid", Guid.NewGuid().ToString()));
+            Console.WriteLine($"  Found: {game.Technologies.GetTechnology(unknown)?.Data.Name ?? "nothing"}");
 
             Step("Controls for other panels");
             PlayOtherControls();

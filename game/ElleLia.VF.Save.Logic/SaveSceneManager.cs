@@ -19,7 +19,8 @@ namespace ElleLia.VF.Save.Logic
         void UnsubscribeRegister(SaveContainerElementRef p_ref, Action<ISaveRegisterController> p_save, Action<ILoadRegisterController> p_load);
 
         /// <summary>
-        /// The player's save: every subscriber writes its register and all go to one file.
+        /// The player's save: every subscriber writes its register and all go to one file, beside the
+        /// registers read that nobody subscribed to.
         /// </summary>
         void Save();
     }
@@ -72,7 +73,7 @@ namespace ElleLia.VF.Save.Logic
 
         public void Save()
         {
-            var registers = new Dictionary<string, RegisterController>();
+            var registers = new Dictionary<string, RegisterController>(_loaded);
             foreach (var (key, subscriber) in _subscribers)
             {
                 registers[key] = new RegisterController();
