@@ -19,7 +19,7 @@ namespace ElleLia.Core.Quests.Logic
             _nodes = p_nodes;
         }
 
-        public QuestNode CurrentNode => _current < _nodes.Count ? _nodes[_current] : null;
+        private QuestNode CurrentNode => _current < _nodes.Count ? _nodes[_current] : null;
 
         /// <summary>
         /// The current step's objective, or null when the quest is done.

@@ -36,7 +36,7 @@ namespace ElleLia.VF.Rune.Logic
         {
             if (!_aetts.TryGetValue(p_scheme, out var controller))
             {
-                controller = new AettController(p_scheme);
+                controller = new AettController();
                 _aetts[p_scheme] = controller;
             }
 
@@ -50,13 +50,6 @@ namespace ElleLia.VF.Rune.Logic
     public class AettController
     {
         public event Action<AettController> OnAettReplenish;
-
-        public AettController(RunesAettSchemeSO p_scheme)
-        {
-            Scheme = p_scheme;
-        }
-
-        public RunesAettSchemeSO Scheme { get; }
 
         public bool IsCompleted { get; private set; }
 
