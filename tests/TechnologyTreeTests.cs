@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Example;
+using ElleLia.Core.Save.Data;
 using ElleLia.VF.Construction.Logic;
 using ElleLia.VF.Crafting.Logic;
 using ElleLia.VF.Rune.Logic;
@@ -164,6 +165,8 @@ namespace Tests
             Assert.False(loaded.Technology(test.Assets.Masonry).IsUnlocked);
             Assert.Empty(loaded.Scene.GetElement<ITradeSceneManager>().LockedItems);
             Assert.Equal(0, loaded.Inventory.GetCurrencyAmount());
+
+            new TechnologySceneManager(loaded.Scene, Inspector.Asset<SaveContainerElementRefSO>("Technologies_Save")).DisposeElement();
         }
 
         [Fact]

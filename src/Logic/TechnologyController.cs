@@ -50,6 +50,8 @@ namespace ElleLia.VF.Technology.Logic
         {
             for (int i = 0; i < _data.Requirements.Count; i++)
             {
+                // A controller from an earlier run is disposed, so it stops listening to scene events.
+                _requirements[i]?.Dispose();
                 var controller = _data.Requirements[i].Scheme.CreateController(_data.Requirements[i].Data);
                 controller.Init(_sceneContainer, _technologiesContainer);
                 // Removing first keeps the handler from being attached twice if this runs again.
@@ -60,6 +62,7 @@ namespace ElleLia.VF.Technology.Logic
 
             for (int i = 0; i < _data.Unlockers.Count; i++)
             {
+                _unlockers[i]?.Dispose();
                 var controller = _data.Unlockers[i].Scheme.CreateController(_data.Unlockers[i].Data);
                 controller.Init(_sceneContainer);
                 _unlockers[i] = controller;
@@ -73,13 +76,13 @@ namespace ElleLia.VF.Technology.Logic
         {
             foreach (var requirement in _requirements)
             {
-                // Requirement slots can still be null when InitializeElement never ran.
+                // Slots can still be null when InitializeElement never ran.
                 requirement?.Dispose();
             }
 
             foreach (var unlocker in _unlockers)
             {
-                unlocker.Dispose();
+                unlocker?.Dispose();
             }
         }
 

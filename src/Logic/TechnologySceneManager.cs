@@ -58,7 +58,8 @@ namespace ElleLia.VF.Technology.Logic
         public void DisposeElement()
         {
             _technologiesContainer.Dispose();
-            _saveSceneManager.UnsubscribeRegister(_saveRef, Save, Load);
+            // Null when InitializeElement never ran.
+            _saveSceneManager?.UnsubscribeRegister(_saveRef, Save, Load);
         }
 
         private void Save(ISaveRegisterController p_register)

@@ -63,11 +63,11 @@ namespace ElleLia.VF.Technology.Presentation {
     }
 
     /// <summary>
-    /// The highlight is drawn before IsPurchased is set, because ShowSelection does nothing once an
-    /// entry is purchased; a purchased entry keeps the highlighted look.
+    /// The look is drawn before IsPurchased is set, because ShowSelection does nothing once an
+    /// entry is purchased; a purchased entry keeps the highlighted look, any other the normal one.
     /// </summary>
     public void SetPurchaseState(bool p_isPurchased) {
-      ShowSelection(true);
+      ShowSelection(p_isPurchased);
       IsPurchased = p_isPurchased;
     }
 
