@@ -28,7 +28,7 @@ namespace ElleLia.VF.Technology.Logic
         internal TechnologySceneManager(ISceneContainer p_container, SaveContainerElementRefSO p_saveRef) : base(p_container)
         {
             // Uses the first database of this type; with none loaded the index throws.
-            _database = (TechnologiesCategoriesDatabaseSO)Container.Project.Databases.GetDatabasesOfType<TechnologiesCategoriesDatabaseSO>()[0];
+            _database = Container.Project.Databases.GetDatabasesOfType<TechnologiesCategoriesDatabaseSO>()[0];
             _saveRef = p_saveRef;
             
             _technologiesContainer = new();
