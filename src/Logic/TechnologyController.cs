@@ -110,7 +110,7 @@ namespace ElleLia.VF.Technology.Logic
             OnUnlocked?.Invoke(this);
         }
 
-        private void RecheckSingleRequirement(ITechnologyRequirementController p_obj)
+        private void RecheckSingleRequirement(ITechnologyRequirementController p_requirement)
         {
             bool allAvailable = CheckAllRequirements();
             OnChangeAvailable?.Invoke(this, allAvailable);

@@ -45,6 +45,6 @@ namespace ElleLia.VF.Technology.Presentation
 
         private TechnologyController _selectedTechnology;
         private TechnologyButtonController _selectedTechnologyButtonController;
-        private Vector2 _currentTechnologyTransform;
+        private Vector2 _currentTechnologyPosition;
     }
 }

@@ -137,7 +137,7 @@ namespace ElleLia.VF.Technology.Presentation
             _selectedTechnology = p_buttonController.Technology;
             _selectedTechnologyButtonController = p_buttonController;
             // The popup anchors to the cursor position at click time.
-            _currentTechnologyTransform = Mouse.current.position.ReadValue();
+            _currentTechnologyPosition = Mouse.current.position.ReadValue();
             p_buttonController.SetSelection(true);
             UpdateInfo();
             UpdateUnlockButton();
@@ -171,8 +171,8 @@ namespace ElleLia.VF.Technology.Presentation
             // For example, a click at x=1900 with the limiter at x=1500 places the popup at
             // x=1500.
             _unlockPopup.Transform.position = new Vector2(
-                Mathf.Clamp(_currentTechnologyTransform.x, 0f, _popupPositionLimiter.position.x),
-                Mathf.Clamp(_currentTechnologyTransform.y, 0f, _popupPositionLimiter.position.y));
+                Mathf.Clamp(_currentTechnologyPosition.x, 0f, _popupPositionLimiter.position.x),
+                Mathf.Clamp(_currentTechnologyPosition.y, 0f, _popupPositionLimiter.position.y));
 
             // Old cost rows are cleared and the row group and settler line are hidden; each is
             // shown again only if the matching requirement exists.
